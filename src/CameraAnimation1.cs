@@ -119,6 +119,7 @@ public class CameraAnimation1 : MonoBehaviour {
 		points[0].SetActive(true);
 		skidSound = p.transform.FindChild("tirescreech").gameObject;
 		engine = p.GetComponent<CarControllerGeneric>().engine;
+		engineSource = engine.GetComponent<AudioSource>();
 		skidSound.SetActive(false);
 		yield return new WaitForSeconds(0.2f);
 		

@@ -116,6 +116,8 @@ public class HUDMenuEventListner : MonoBehaviour {
 		isReset = false;
 		rpmSprite.fillAmount = 0.0f;
 		carHealthSprite.fillAmount = 1.0f;
+		car = GPS.playerCar;
+		vp = car.GetComponent<VehicleParent>();
 		time = Constants.timePerLevel[UserPrefs.currentEpisode-1, UserPrefs.currentLevel-1];
 		timePerLevel = Constants.timePerLevel[UserPrefs.currentEpisode-1, UserPrefs.currentLevel-1];
 

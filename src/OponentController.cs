@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OponentController : MonoBehaviour
+{
+	public int CheckPoint_Collected;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SubMenusManager : SingeltonBase<SubMenusManager>
+{
+	public GameObject hud;
+
+	public void SetHud(GameObject hud)
+	{
+		this.hud = hud;
+	}
+}

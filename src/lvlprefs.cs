@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class lvlprefs : MonoBehaviour
+{
+	public int totalRings;
+}
