@@ -131,7 +131,9 @@ public class JobTests
 		Engine.Run(20);
 		Assert.Equal(1, UserPrefs.starsForCurrentLevel);
 		Assert.False(l.hud.Star2Filled.activeSelf);
+		int clicks = l.sound.gamePlayEffectsSource.oneShots.Count;
 		Engine.Run(20);
+		Assert.Equal(clicks + 1, l.sound.gamePlayEffectsSource.oneShots.Count);
 		Assert.Equal(GameManager.GameState.LEVELFAILED, l.game.GetCurrentGameState());
 		Assert.Equal("0", Text(l, "Timer"));
 	}
@@ -311,7 +313,7 @@ public class JobTests
 	public void FirstLevelTutorialRunsToTheLevelsEnd()
 	{
 		Level l = Start(level: 1);
-		Assert.False(l.hud.btnAccelTween.gameObject.activeSelf);
+		Assert.False(l.hud.btnAccelTween.gameObject.activeSelf || l.hud.leftBtn.activeSelf || l.hud.Rings.activeSelf);
 		Engine.Run(3);
 		Assert.True(l.hud.tutorialPanels[0].activeSelf);
 		Assert.Equal(0, Time.timeScale);
