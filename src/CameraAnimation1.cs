@@ -29,9 +29,13 @@ public class CameraAnimation1 : MonoBehaviour {
 	public GameObject one;
 
 	private bool dataloaded;
+	private bool animStarted;
 	
 	private void Start()
 	{
+		// Where StartAnimation first activates this object, Start runs after the countdown began.
+		if (animStarted)
+			return;
 		dataloaded = false;
 		SingeltonBase<SoundManager>.Instance.gamePlayBGSound = SingeltonBase<SoundManager>.Instance.GamePlayMusic;
 		SkipTime ();
@@ -153,6 +157,7 @@ public class CameraAnimation1 : MonoBehaviour {
 	}
 	
 	public void StartAnimation () {
+		animStarted = true;
 		base.gameObject.SetActive(true);
 		// Started by name, so renaming anim breaks this without a compile error.
 		StartCoroutine("anim");

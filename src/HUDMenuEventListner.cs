@@ -470,7 +470,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 	{
 		if(soundChanged)
 		{
-			soundManagerAudio.volume = soundManagerAudio.volume *4;
+			soundManagerAudio.volume = soundManagerAudio.volume / 0.8f;
 			soundChanged = false;
 		}
 

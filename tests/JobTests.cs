@@ -52,6 +52,13 @@ public class JobTests
 		Assert.False(l.car.GetComponent<Rigidbody>().isKinematic);
 		Assert.Equal(new float[] { 0, 0, 1 }, new[] { vp.accelInput, vp.brakeInput, vp.ebrakeInput });
 		Assert.Equal(3, l.sound.gamePlayEffectsSource.oneShots.FindAll(c => c == l.sound.countDown).Count);
+		Engine.Unload();
+		l = Level.Build(1, 1, 2, 2);
+		l.intro.gameObject.SetActive(false);
+		Engine.Frame();
+		l.intro.StartAnimation();
+		Engine.Run(0.3f);
+		Assert.True(l.intro.points[0].activeSelf && l.intro.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -150,7 +157,7 @@ public class JobTests
 		Assert.Equal(0.4f, music.volume, 3);
 		l.hud.onReleaseAccelerateForward();
 		Assert.Equal(0, vp.accelInput);
-		Assert.Equal(1, music.volume);
+		Assert.Equal(0.5f, music.volume, 3);
 		l.hud.onPressAccelerateBack(true);
 		Engine.Frame();
 		Assert.Equal(1, vp.brakeInput);
