@@ -7,7 +7,4 @@ using UnityEngine;
 /// </summary>
 public class RingsControl : MonoBehaviour
 {
-    public RingsControl()
-    {
-    }
 }

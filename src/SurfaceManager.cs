@@ -12,9 +12,6 @@ public class SurfaceManager : MonoBehaviour
     public float friction;
 
     private Rigidbody body;
-    public SurfaceManager ()
-    {
-    }
 
     // Use this for initialization
     void Start()

@@ -3,9 +3,6 @@ using TapjoyUnity;
 
 public class TapjoyEventHandler : MonoBehaviour
 {
-	public TapjoyEventHandler ()
-	{
-	}
 	// Use this for initialization
 	void Start ()
 	{
