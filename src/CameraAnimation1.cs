@@ -95,7 +95,7 @@ public class CameraAnimation1 : MonoBehaviour {
 		camOffCheck = true;
 		// Deactivating this object also stops the anim coroutine, so a tap ends the countdown
 		// early.
-		base.gameObject.SetActive (false);
+		gameObject.SetActive (false);
 		if (GPS.levelData)
 		{
 			GPS.levelData.startRace ();
@@ -158,7 +158,7 @@ public class CameraAnimation1 : MonoBehaviour {
 	
 	public void StartAnimation () {
 		animStarted = true;
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		// Started by name, so renaming anim breaks this without a compile error.
 		StartCoroutine("anim");
 	}
