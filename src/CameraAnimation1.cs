@@ -13,7 +13,7 @@ public class CameraAnimation1 : MonoBehaviour {
 	float pitchVal;
 	AudioSource engineSource;
 	
-	GameObject p;
+	GameObject playerCar;
 	
 	VehicleParent vp;
 
@@ -63,7 +63,7 @@ public class CameraAnimation1 : MonoBehaviour {
 
 		if (Input.GetMouseButtonUp (0)) {
 
-			// A tap skips only after anim has found the player car and set vp and p.
+			// A tap skips only after anim has found the player car and set vp and playerCar.
 			if(dataloaded)
 			{
 				SingeltonBase<SoundManager>.Instance.gamePlayBGSound = SingeltonBase<SoundManager>.Instance.GamePlayMusic;
@@ -85,9 +85,9 @@ public class CameraAnimation1 : MonoBehaviour {
 		UserPrefs.isAccelaratorPressed = false;
 		HUDMenuEventListner.isAccel = false;
 		
-		if(p)
+		if(playerCar)
 		{
-			p.GetComponent<Rigidbody>().isKinematic = false;
+			playerCar.GetComponent<Rigidbody>().isKinematic = false;
 		}
 		
 		engineSource = null;
@@ -110,25 +110,25 @@ public class CameraAnimation1 : MonoBehaviour {
 	IEnumerator anim () {
 		yield return new WaitForSeconds(0);
 		
-		p=GPS.playerCar;
-		vp=p.GetComponent<VehicleParent>();
+		playerCar=GPS.playerCar;
+		vp=playerCar.GetComponent<VehicleParent>();
 		vp.SetAccel(1);
 		vp.SetBrake(1);
 		UserPrefs.isAccelaratorPressed = true;
 		HUDMenuEventListner.isAccel = true;
 		
-		transform.position = p.transform.position;
-		transform.rotation = p.transform.rotation;
+		transform.position = playerCar.transform.position;
+		transform.rotation = playerCar.transform.rotation;
 		
 		points[0].SetActive(true);
-		skidSound = p.transform.FindChild("tirescreech").gameObject;
-		engine = p.GetComponent<CarControllerGeneric>().engine;
+		skidSound = playerCar.transform.FindChild("tirescreech").gameObject;
+		engine = playerCar.GetComponent<CarControllerGeneric>().engine;
 		engineSource = engine.GetComponent<AudioSource>();
 		skidSound.SetActive(false);
 		yield return new WaitForSeconds(0.2f);
 		
 		// SkipTime makes the car dynamic again.
-		p.GetComponent<Rigidbody>().isKinematic = true;
+		playerCar.GetComponent<Rigidbody>().isKinematic = true;
 
 		dataloaded = true;
 		SingeltonBase<SoundManager>.Instance.gamePlayEffectsSource.PlayOneShot(SingeltonBase<SoundManager>.Instance.countDown);
