@@ -127,7 +127,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 			timerLabel.text = ((int)time).ToString();
 		else
 		{
-			timerLabel.text = string.Empty + 0;
+			timerLabel.text = "0";
 			time = 0;
 		}
 
@@ -247,7 +247,7 @@ public class HUDMenuEventListner : MonoBehaviour {
 			if (time >= 0) {
 				timerLabel.text = ((int)time).ToString ();
 			} else
-				timerLabel.text = string.Empty + 0;
+				timerLabel.text = "0";
 		}
 		
 		if(UserPrefs.accelerometerFactor == 2)
